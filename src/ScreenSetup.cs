@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class ScreenSetup : MonoBehaviour {
+	public scType _scType;
+	public Camera Cam;
+	// Use this for initialization
+	void Start () {
+		// Only landscape is handled; portrait leaves the camera untouched.
+		scSzie _sc=scSzie._null;
+		if(_scType==scType.landscape){
+			float camsize=0;
+			float hx=1.3333334f;
+			float iop=1.5f;
+			float Screenratio=1.7777778f;
+			
+			float sx=(float)Screen.width;
+			float sy=(float)Screen.height;
+			float chk=sx/sy;
+			// The string match also catches ratios just under a threshold that round to it. Later
+			// checks overwrite earlier ones, so the widest match wins: 1920x1080 gives 1.78 and
+			// size 23. Ratios below 1.33 leave size 0.
+			if(chk.ToString(".00")==hx.ToString(".00")){
+				_sc=scSzie.ipad;camsize=30f;
+			}if(chk>=hx){
+				_sc=scSzie.ipad;camsize=30f;
+			}
+			if(chk.ToString(".00")==iop.ToString(".00")){
+				_sc=scSzie.i4;camsize=27f;
+			}if(chk>=iop){
+				_sc=scSzie.i4;camsize=27f;
+			}
+			if(chk.ToString(".00")==Screenratio.ToString(".00")){
+				_sc=scSzie.i5;camsize=23f;
+			}if(chk>=Screenratio){
+				_sc=scSzie.i5;camsize=23f;
+			}
+			Cam.orthographicSize = camsize;
+			Debug.Log(chk.ToString()+"  : "+ _sc.ToString());
+		}
+	}
+}
