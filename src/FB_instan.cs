@@ -127,3 +127,7 @@ public class FB_instan : MonoBehaviour {
 		isLoadFriendFinish.Execute();
 	}
 }
+public enum playtype {
+	offline,
+	facebook
+	}

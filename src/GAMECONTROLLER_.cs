@@ -278,3 +278,14 @@ public class GAMECONTROLLER_ : MonoBehaviour {
 		friendsposts.transform.GetChild(0).gameObject.GetComponent<MeshRenderer>().material.mainTexture = www.texture;
 		}
 }
+public enum TurnType {
+	ShootingType,
+	DoggeTyppe,
+	isMoving
+	}
+public enum eEventType {
+	Player_hitGround,
+	Player_hitShipEnemy,
+	Enemy_hitGround,
+	Enemy_hitShipPlayer
+	}

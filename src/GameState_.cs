@@ -126,3 +126,11 @@ public class GameState_ : MonoBehaviour {
 		OpenPage_.op.NotClickAll(false);
 	}
 }
+/// <summary>
+/// The game's start-up settings, which the engine honours.
+/// </summary>
+public static class gameset {
+	public static void load_gameset(){
+		Application.targetFrameRate = 60;
+		}
+	}

@@ -23,3 +23,7 @@ public class MatreralMoveSet_ : MonoBehaviour {
 	
 	}
 }
+public enum MoveMatType {
+	x,
+	y
+	}

@@ -39,3 +39,13 @@ public class ScreenSetup : MonoBehaviour {
 		}
 	}
 }
+public enum scType {
+	landscape,
+	portrait
+	}
+public enum scSzie {
+	_null,
+	ipad,
+	i4,
+	i5
+	}

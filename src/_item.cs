@@ -52,3 +52,11 @@ public class _item : MonoBehaviour {
 		Destroy(gameObject);
 		}
 	}
+/// <summary>
+/// In the order of _ui._imageTexture.
+/// </summary>
+public enum ItemType {
+	Rocket,
+	xmark,
+	def
+	}

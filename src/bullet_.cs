@@ -260,3 +260,8 @@ public class bullet_ : MonoBehaviour {
 		
 	}
 }
+public enum BulletBy
+{
+	Player,
+	Enemy
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class _SpecialAds : MonoBehaviour {
+	public UILabel _uiLabelHead;
+	public UILabel _uiLabelData;
+}

@@ -1,0 +1,84 @@
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	[Fact]
+	public void J3_PlayBringsAnEnemyAndTheShootingTurn()
+	{
+		Game.Playing();
+		Assert.True(OpenPage_.op.GamePlay.activeSelf);
+		Assert.False(Advertising.bannerShown);
+		float x = Game.G.ShipEnemyNow.transform.position.x;
+		Assert.InRange(x, 50, 60);
+		Assert.Single(GAMECONTROLLER_.ManEnemyList);
+		Assert.InRange(GAMECONTROLLER_.ManEnemyList[0].speed, 2, 7);
+		Assert.True(Game.G.UI_.shootingbar_.gameObject.activeSelf);
+		Assert.Equal(Game.G.Ship_.Wind.ToString("#,##0"), Game.G.UI_._uiwind.text);
+		Assert.Equal(Game.G.Ship_.Wind < 0 ? -100 : 100, Game.G.Ground_.transform.localScale.x);
+		Assert.True(GAMECONTROLLER_.isCanShooting);
+	}
+
+	[Fact]
+	public void J4_AHitSinksTheEnemyScoresAndBringsTheNextWave()
+	{
+		Game.Playing();
+		_enemy first = Game.G.ShipEnemyNow;
+		Game.HitEnemy();
+		Assert.Equal(1, Game.G.Point);
+		Assert.Equal("1", Game.G.UI_._uiPoint.text);
+		Assert.Equal("EnemyWreck", first.cg.sprite.name.Replace("TwoGuns", ""));
+		Assert.NotSame(first, Game.G.ShipEnemyNow);
+		Game.Run("wait 3");
+		Assert.True(first == null);
+		Assert.Equal(TurnType.ShootingType, GAMECONTROLLER_._isTurnNow);
+	}
+
+	[Fact]
+	public void J4_AMissIntoTheSeaGivesTheDodgeTurn()
+	{
+		Game.Playing();
+		Game.Shoot(30);
+		Game.Run("wait 3");
+		Assert.Equal(0, Game.G.Point);
+		Assert.Equal(TurnType.DoggeTyppe, GAMECONTROLLER_._isTurnNow);
+		Assert.True(Game.G.UI_.doggebar_.gameObject.activeSelf);
+		Assert.False(Game.G.UI_.shootingbar_.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void J4_APowerNoArcReachesThrowsTheBulletOutAsAMiss()
+	{
+		Game.Playing();
+		Game.Shoot(5);
+		Assert.Contains("OUT!!", Game.Output.ToString());
+		Game.Run("wait 3");
+		Assert.Equal(TurnType.DoggeTyppe, GAMECONTROLLER_._isTurnNow);
+	}
+
+	[Fact]
+	public void J5_AnEnemyMissBringsTheShipBackAndTheShootingTurn()
+	{
+		Game.Playing();
+		Game.Shoot(30);
+		Game.Run("wait 3", "tap Left");
+		DirShipY.Ly_dir = DirShipY.Ry_dir = DirShipY.Cy_dir = 30;
+		Game.Run("wait 0.6");
+		Assert.Equal(0, Game.G.Ship_.transform.position.x, 1);
+		Game.Run("wait 4");
+		Assert.False(Game.G.Ship_.dead);
+		Assert.Equal(TurnType.ShootingType, GAMECONTROLLER_._isTurnNow);
+		Assert.Equal(30, Game.G.Ship_.transform.position.x, 1);
+	}
+
+	[Fact]
+	public void J5_AnEnemyHitSinksTheShipAndEndsTheRound()
+	{
+		Game.Playing();
+		Game.Lose();
+		Assert.True(Game.G.Ship_.dead);
+		Assert.Equal("ShipWreck", Game.G.Ship_.cg.sprite.name);
+		Assert.All(GAMECONTROLLER_.ManEnemyList, m => Assert.Equal(20, m.speed));
+		Assert.Equal("DeadPage", Game.Page);
+	}
+}
