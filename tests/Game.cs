@@ -65,7 +65,7 @@ static class Game
 	public static void HitEnemy()
 	{
 		Shoot(G.ShipEnemyNow.transform.position.x + 3);
-		Run("wait 3");
+		Run("wait 4.5");
 	}
 
 	// A miss, then the enemy's sure hit: up to the game-over page.
