@@ -100,7 +100,13 @@ public static class Program
 		{
 			s.Add("turn " + GAMECONTROLLER_._isTurnNow + (game.Ship_.dead ? " sunk" : ""));
 			s.Add("ship x " + game.Ship_.transform.position.x.ToString("0.#"));
-			if (game.ShipEnemyNow != null) s.Add("enemy x " + game.ShipEnemyNow.transform.position.x.ToString("0.#"));
+			if (game.ShipEnemyNow != null)
+			{
+				Transform enemy = game.ShipEnemyNow.transform;
+				s.Add("enemy x " + enemy.position.x.ToString("0.#"));
+				for (int i = 0; i < enemy.childCount; i++)
+					if (enemy.GetChild(i).name == "FriendMarker") s.Add("friend marker " + enemy.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.mainTexture.name);
+			}
 			foreach (GameObject g in Host.objects.ToArray())
 				if (g.tag == "bottle" && g.activeInHierarchy)
 				{
@@ -378,6 +384,7 @@ public static class Program
 		startPage.swipMenu = Obj("SwipeMenu", start, 0, 0);
 		startPage.swipMenu.SetActive(false);
 		Button(startPage.swipMenu, "CloseMenu", Ev(ui, "CloseGrandMenuNow"));
+		Label(startPage.swipMenu, "MenuTitle", "Menu");
 		startPage.FriendsBoard_._uiList = Label(start, "Board", "");
 		GameObject dead = Template("DeadPage");
 		_DeadPage deadPage = dead.AddComponent<_DeadPage>();

@@ -15,7 +15,11 @@ public class BattleTests
 		Assert.InRange(GAMECONTROLLER_.ManEnemyList[0].speed, 2, 7);
 		Assert.True(Game.G.UI_.shootingbar_.gameObject.activeSelf);
 		Assert.Equal(Game.G.Ship_.Wind.ToString("#,##0"), Game.G.UI_._uiwind.text);
-		Assert.Equal(Game.G.Ship_.Wind < 0 ? -100 : 100, Game.G.Ground_.transform.localScale.x);
+		float wind = Game.G.Ship_.Wind;
+		Assert.Equal(wind < 0 ? -100 : 100, Game.G.Ground_.transform.localScale.x);
+		Assert.Equal(-Mathf.Abs(wind / 2), Game.G.Ground_.speed);
+		Assert.Equal(wind < 0 ? 1 : -1, Game.G.UI_._uiWindPostMove.transform.localScale.x);
+		Assert.Equal(1.1f - 0.1f * Mathf.Abs(wind), Game.G.UI_._uiWindPostMove.duration, 3);
 		Assert.True(GAMECONTROLLER_.isCanShooting);
 	}
 
@@ -80,5 +84,9 @@ public class BattleTests
 		Assert.Equal("ShipWreck", Game.G.Ship_.cg.sprite.name);
 		Assert.All(GAMECONTROLLER_.ManEnemyList, m => Assert.Equal(20, m.speed));
 		Assert.Equal("DeadPage", Game.Page);
+		Game.G.CheckTurn(eEventType.Enemy_hitGround);
+		Game.Run("wait 1");
+		Assert.Equal(TurnType.DoggeTyppe, GAMECONTROLLER_._isTurnNow);
+		Assert.False(Game.G.UI_.shootingbar_.gameObject.activeSelf);
 	}
 }
