@@ -80,12 +80,15 @@ public static class Program
 	// whose picture has that name (Rocket, Guideline, Barrier).
 	static void Touch(string name, string message, object value)
 	{
-		GameObject target = GameObject.Find(name);
-		foreach (UITexture t in Host.Live<UITexture>())
-			if (target == null && t.mainTexture != null && t.mainTexture.name == name) target = t.gameObject;
 		if (GameObject.Find("Blocker") != null) Console.WriteLine("blocked");
-		else if (target == null) Console.WriteLine("no " + name);
-		else target.SendMessage(message, value);
+		else
+		{
+			GameObject target = GameObject.Find(name);
+			foreach (UITexture t in Host.Live<UITexture>())
+				if (target == null && t.mainTexture != null && t.mainTexture.name == name) target = t.gameObject;
+			if (target == null) Console.WriteLine("no " + name);
+			else target.SendMessage(message, value);
+		}
 		Host.Step();
 	}
 

@@ -151,7 +151,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -324,20 +323,17 @@ namespace UnityEngine
 	}
 	public class Animation : Behaviour
 	{
-		public string playing;
-		public void Play(string animation) { playing = animation; }
-		public void Stop() { playing = null; }
+		public void Play(string animation) { }
+		public void Stop() { }
 	}
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public void PlayOneShot(AudioClip c) { clip = c; Debug.Log("sound: " + (c == null ? "-" : c.name)); }
+		public void PlayOneShot(AudioClip c) { Debug.Log("sound: " + (c == null ? "-" : c.name)); }
 	}
 	public class Camera : Behaviour
 	{
@@ -359,10 +355,10 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public bool isKinematic, fixedAngle;
-		public float gravityScale = 1, mass = 1, angularVelocity;
+		public float gravityScale = 1, mass = 1;
 		public Vector2 velocity;
 		public void AddForce(Vector2 force) { velocity = velocity + force * (0.02f / mass); }
-		public void AddTorque(float torque) { angularVelocity += torque * 0.02f / mass; }
+		public void AddTorque(float torque) { } // spin is not simulated
 	}
 	public class Collider2D : Behaviour { }
 	public class BoxCollider2D : Collider2D
