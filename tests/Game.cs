@@ -64,6 +64,8 @@ static class Game
 
 	public static void HitEnemy()
 	{
+		// A rock drifting through the arc would take the shot.
+		foreach (ObjbackMove_ rock in Host.Live<ObjbackMove_>()) if (rock.tag == "noke") UnityEngine.Object.Destroy(rock.gameObject);
 		Shoot(G.ShipEnemyNow.transform.position.x + 3);
 		Run("wait 4.5");
 	}
