@@ -53,9 +53,9 @@ public class GAMECONTROLLER_ : MonoBehaviour {
 		OpenPage_.op.GamePlay.SetActive(true);
 		GamePlaying = true;
 		_AsdFuntion.ads.ShowAdmod(false);
+		initfriendpost();
 		NextWaveTurn();
 		_Dogge(0,false);
-		initfriendpost();
 		}	
 	public void sheck(float time){
 		CamaraScreen.Cam.gameObject.transform.position = postcam;

@@ -91,8 +91,8 @@ public class GameState_ : MonoBehaviour {
 			Debug.Log("ShowChartboost:");
 			OpenPage_.op.OpenPage(PageType.DeadPage);
 		}
-		// This needs exact equality, and PlayCount is reset only here.
-		if(!isopen&&PlayCount==CountShowRate&&PlayerPrefs.GetInt("review")==0){
+		// PlayCount is reset only here, so a review that the ad put off shows at the next death.
+		if(!isopen&&PlayCount>=CountShowRate&&PlayerPrefs.GetInt("review")==0){
 			PlayCount=0;
 			OpenPage_.op.OpenPage(PageType.ReviewPage);
 			isopen=true;

@@ -8,7 +8,7 @@ public class ScreenSetup : MonoBehaviour {
 		// Only landscape is handled; portrait leaves the camera untouched.
 		scSzie _sc=scSzie._null;
 		if(_scType==scType.landscape){
-			float camsize=0;
+			float camsize=30f;
 			float hx=1.3333334f;
 			float iop=1.5f;
 			float Screenratio=1.7777778f;
@@ -18,7 +18,7 @@ public class ScreenSetup : MonoBehaviour {
 			float chk=sx/sy;
 			// The string match also catches ratios just under a threshold that round to it. Later
 			// checks overwrite earlier ones, so the widest match wins: 1920x1080 gives 1.78 and
-			// size 23. Ratios below 1.33 leave size 0.
+			// size 23. Ratios below 1.33 keep the widest view, size 30.
 			if(chk.ToString(".00")==hx.ToString(".00")){
 				_sc=scSzie.ipad;camsize=30f;
 			}if(chk>=hx){

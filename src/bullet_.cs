@@ -18,8 +18,8 @@ public class bullet_ : MonoBehaviour {
 	public bool isCheck;
 	
 	/// <summary>
-	/// Runs only if the object still exists after 4 s. It then reports a ground hit for its owner,
-	/// regardless of SuperBullet or isCheck.
+	/// Runs only if the bullet has hit nothing (dis stops it) and still exists after 4 s. It then
+	/// reports a ground hit for its owner, regardless of SuperBullet or isCheck.
 	/// </summary>
 	private IEnumerator timeout()
 	{
@@ -248,12 +248,13 @@ public class bullet_ : MonoBehaviour {
 		dis();
 	}
 	/// <summary>
-	/// Disabling the sprite and collider right away stops a second Hit during the destroy delay.
+	/// Disabling the sprite and collider right away stops a second Hit during the destroy delay;
+	/// stopping the timeout stops a second turn event.
 	/// </summary>
 	private void dis()
 	{
 		
-		
+		StopAllCoroutines();
 		    cg.enabled = false;
 
 			gameObject.collider2D.enabled=false;

@@ -61,6 +61,7 @@ public class textpro : MonoBehaviour {
 	
 	public void Start_now()
 	{
+		time_=0;
 		start=true;
 	}
 	void Start () {
@@ -71,7 +72,8 @@ public class textpro : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(startGuide==true)
+		// The guide waits while the object flies, so the flight keeps the arc it started on.
+		if(startGuide==true&&start==false)
 		{
 			
 		PostionStart.x=gameObject.transform.position.x;

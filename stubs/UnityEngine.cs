@@ -103,6 +103,7 @@ namespace UnityEngine
 			routines.Add(r);
 			Host.Advance(this, r);
 		}
+		public void StopAllCoroutines() { routines.Clear(); }
 	}
 
 	public class Transform : Component

@@ -61,6 +61,20 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void J4_AHitLateInTheFlightEndsTheShotOnce()
+	{
+		Game.Playing();
+		Game.Shoot(30);
+		bullet_ shot = Host.Live<bullet_>()[0];
+		shot.GetComponent<mover>().enabled = false;
+		Game.Run("wait 3.2");
+		shot.transform.position = Game.G.ShipEnemyNow.transform.position;
+		Game.Run("wait 1.5");
+		Assert.Equal(1, Game.G.Point);
+		Assert.Equal(TurnType.isMoving, GAMECONTROLLER_._isTurnNow);
+	}
+
+	[Fact]
 	public void J5_AnEnemyMissBringsTheShipBackAndTheShootingTurn()
 	{
 		Game.Playing();

@@ -99,4 +99,12 @@ public class FacebookTests
 		Assert.Equal(3, Game.G.Point);
 		Assert.Null(Marker());
 	}
+
+	[Fact]
+	public void J15_AFriendAtNoPointsRidesOnTheFirstShip()
+	{
+		SignedIn(Friends(1, 0));
+		Game.Run("tap Play", "wait 3");
+		Assert.Equal(FB_instan._fbDatalist[2].image_profile, Marker().transform.GetChild(0).GetComponent<MeshRenderer>().material.mainTexture.name);
+	}
 }

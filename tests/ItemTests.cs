@@ -142,8 +142,11 @@ public class ItemTests
 		Game.Run("key S");
 		Assert.Equal(-40, guide.g);
 		Vector3 at = Game.G.Ship_.Xmark.transform.position;
+		float end = Game.G.Ship_.XmarkLine.positions[19].x;
 		Game.Run("key A", "wait 0.2");
 		Assert.NotEqual(at.x, Game.G.Ship_.Xmark.transform.position.x);
+		Game.Run("wait 1.5");
+		Assert.InRange(Game.G.Ship_.Xmark.transform.position.x, end - 1, end + 1);
 	}
 
 	[Fact]

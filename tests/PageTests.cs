@@ -71,6 +71,11 @@ public class PageTests
 		Assert.Equal("DeadPage", Game.Page);
 		Die("DeadPage");
 		Assert.Equal(1, Advertising.interstitials);
+		Die("ReviewPage");
+		Die("DeadPage");
+		Die("DeadPage");
+		// The review due at the sixth death gave way to the ad; it shows at the next.
+		Die("ReviewPage");
 		Game.Start("--prefs", Game.TempFile("removeads=1\nreview=1\n"));
 		Die("DeadPage");
 		Die("DeadPage");
