@@ -4,7 +4,7 @@ using Xunit;
 public class BattleTests
 {
 	[Fact]
-	public void J3_PlayBringsAnEnemyAndTheShootingTurn()
+	public void PlayBringsAnEnemyAndTheShootingTurn()
 	{
 		Game.Playing();
 		Assert.True(OpenPage_.op.GamePlay.activeSelf);
@@ -24,7 +24,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J4_AHitSinksTheEnemyScoresAndBringsTheNextWave()
+	public void AHitSinksTheEnemyScoresAndBringsTheNextWave()
 	{
 		Game.Playing();
 		_enemy first = Game.G.ShipEnemyNow;
@@ -39,7 +39,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J4_AMissIntoTheSeaGivesTheDodgeTurn()
+	public void AMissIntoTheSeaGivesTheDodgeTurn()
 	{
 		Game.Playing();
 		Game.Shoot(30);
@@ -51,7 +51,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J4_APowerNoArcReachesThrowsTheBulletOutAsAMiss()
+	public void APowerNoArcReachesThrowsTheBulletOutAsAMiss()
 	{
 		Game.Playing();
 		Game.Shoot(5);
@@ -61,7 +61,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J4_AHitLateInTheFlightEndsTheShotOnce()
+	public void AHitLateInTheFlightEndsTheShotOnce()
 	{
 		Game.Playing();
 		Game.Shoot(30);
@@ -75,7 +75,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J5_AnEnemyMissBringsTheShipBackAndTheShootingTurn()
+	public void AnEnemyMissBringsTheShipBackAndTheShootingTurn()
 	{
 		Game.Playing();
 		Game.Shoot(30);
@@ -90,7 +90,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J5_AnEnemyHitSinksTheShipAndEndsTheRound()
+	public void AnEnemyHitSinksTheShipAndEndsTheRound()
 	{
 		Game.Playing();
 		Game.Lose();

@@ -18,7 +18,7 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void J12_SignInHidesTheButtonSavesItAndFetchesTheFriends()
+	public void SignInHidesTheButtonSavesItAndFetchesTheFriends()
 	{
 		string prefs = Game.TempFile("fristtime=1\n"), friends = Friends(0, 1);
 		Game.Start("--prefs", prefs, "--friends", friends);
@@ -35,7 +35,7 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void J12_AFailedSignInKeepsTheButton()
+	public void AFailedSignInKeepsTheButton()
 	{
 		string prefs = Game.TempFile("fristtime=1\n");
 		Game.Start("--prefs", prefs);
@@ -46,14 +46,14 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void J13_TheBoardListsTheFriendsHighestFirst()
+	public void TheBoardListsTheFriendsHighestFirst()
 	{
 		SignedIn(Friends(0, 1));
 		Assert.Equal("1. Cat 30\n2. Ann 1\n3. Me 0\n", GameObject.Find("Board").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
-	public void J13_AFailedFetchLeavesTheListAndUnblocks()
+	public void AFailedFetchLeavesTheListAndUnblocks()
 	{
 		Game.Start("--prefs", Game.TempFile("fristtime=1\nfblogin=1\n"));
 		Game.Run("wait 0.7");
@@ -63,7 +63,7 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void J14_KeysSendAScoreOnlyWhenSignedIn()
+	public void KeysSendAScoreOnlyWhenSignedIn()
 	{
 		Game.Start();
 		Game.Run("key P", "wait 0.6");
@@ -86,7 +86,7 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void J15_AFriendsMarkerRidesOnTheShipWhenTheirScoreIsReached()
+	public void AFriendsMarkerRidesOnTheShipWhenTheirScoreIsReached()
 	{
 		SignedIn(Friends(1, 2));
 		Game.Run("tap Play", "wait 3");
@@ -101,7 +101,7 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void J15_AFriendAtNoPointsRidesOnTheFirstShip()
+	public void AFriendAtNoPointsRidesOnTheFirstShip()
 	{
 		SignedIn(Friends(1, 0));
 		Game.Run("tap Play", "wait 3");

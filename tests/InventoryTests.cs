@@ -6,7 +6,7 @@ public class InventoryTests
 	static InvEquipment Equipment { get { return GameObject.Find("Equipment").GetComponent<InvEquipment>(); } }
 
 	[Fact]
-	public void J19_EquipItemsEquipsItsIDsAtStartAndGoes()
+	public void EquipItemsEquipsItsIDsAtStartAndGoes()
 	{
 		Game.Start();
 		InvGameItem sword = Equipment.GetItem(InvBaseItem.Slot.Weapon);
@@ -20,7 +20,7 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void J19_AnUnknownIDIsLoggedAndSkipped()
+	public void AnUnknownIDIsLoggedAndSkipped()
 	{
 		Game.Start();
 		GameObject more = new GameObject("More");
@@ -31,7 +31,7 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void J19_TheRandomButtonEquipsAndASlotTapSwaps()
+	public void TheRandomButtonEquipsAndASlotTapSwaps()
 	{
 		Game.Start();
 		InvDatabase.list[0].items.RemoveRange(0, 2);

@@ -28,7 +28,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J8_ATappedBottleGivesAnItemOrTheOfferAndATapBesideItNothing()
+	public void ATappedBottleGivesAnItemOrTheOfferAndATapBesideItNothing()
 	{
 		Game.Playing();
 		GameObject bottle = Bottle(40);
@@ -46,7 +46,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J9_ARocketMakesTheNextShotSixScatteredBullets()
+	public void ARocketMakesTheNextShotSixScatteredBullets()
 	{
 		Game.Playing();
 		Give(ItemType.Rocket);
@@ -61,7 +61,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J9_TheGuidelineFollowsPowerAndWindUntilTheShot()
+	public void TheGuidelineFollowsPowerAndWindUntilTheShot()
 	{
 		AimWithTheGuideline();
 		_shipshooting ship = Game.G.Ship_;
@@ -73,7 +73,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J9_TheBarrierThrowsOffTheNextHitAndDropsAtTheShootingTurn()
+	public void TheBarrierThrowsOffTheNextHitAndDropsAtTheShootingTurn()
 	{
 		Game.Playing();
 		Give(ItemType.def);
@@ -106,7 +106,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J16_SceneryDriftsAndGoesAtTheEndLineAndAShotRockSinks()
+	public void SceneryDriftsAndGoesAtTheEndLineAndAShotRockSinks()
 	{
 		Game.Playing();
 		Game.Run("wait 25");
@@ -130,7 +130,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J18_KeySFlipsTheAimArcAndKeyAFliesAlongIt()
+	public void KeySFlipsTheAimArcAndKeyAFliesAlongIt()
 	{
 		AimWithTheGuideline();
 		textpro guide = Game.G.Ship_.Xmark;
@@ -150,7 +150,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void J20_EachEventPlaysItsSound()
+	public void EachEventPlaysItsSound()
 	{
 		Game.Playing();
 		Game.HitEnemy();

@@ -7,7 +7,7 @@ public class PageTests
 	static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	[Fact]
-	public void J1_TheFirstStartShowsTheTutorialAndLaterStartsTheStartPage()
+	public void TheFirstStartShowsTheTutorialAndLaterStartsTheStartPage()
 	{
 		string prefs = Game.TempFile("");
 		Game.Start("--prefs", prefs);
@@ -23,14 +23,14 @@ public class PageTests
 	[InlineData("1920x1080", 23)]
 	[InlineData("1024x768", 30)]
 	[InlineData("960x640", 27)]
-	public void J2_TheCameraSizeFollowsTheScreenRatio(string screen, float size)
+	public void TheCameraSizeFollowsTheScreenRatio(string screen, float size)
 	{
 		Game.Start("--screen", screen);
 		Assert.Equal(size, Game.G.CamaraScreen.Cam.orthographicSize);
 	}
 
 	[Fact]
-	public void J6_GameOverShowsThePointsAndTheNewBest()
+	public void GameOverShowsThePointsAndTheNewBest()
 	{
 		string prefs = Game.TempFile("");
 		Game.Playing("--prefs", prefs);
@@ -96,7 +96,7 @@ public class PageTests
 	}
 
 	[Fact]
-	public void J7_ReplayStartsANewRoundByItself()
+	public void ReplayStartsANewRoundByItself()
 	{
 		Game.Playing();
 		Game.HitEnemy();
@@ -110,7 +110,7 @@ public class PageTests
 	}
 
 	[Fact]
-	public void J10_AWatchedVideoGivesTheBonus()
+	public void AWatchedVideoGivesTheBonus()
 	{
 		Game.Playing();
 		Game.G.UI_.openBonusAds();
@@ -128,7 +128,7 @@ public class PageTests
 	[Theory]
 	[InlineData("cancel")]
 	[InlineData("fail")]
-	public void J10_AVideoNotWatchedOnlyUnblocks(string answer)
+	public void AVideoNotWatchedOnlyUnblocks(string answer)
 	{
 		Game.Playing();
 		Advertising.videoAnswer = answer;
@@ -142,7 +142,7 @@ public class PageTests
 	}
 
 	[Fact]
-	public void J11_PauseStopsTimeAndTheNoWindBonusWaits()
+	public void PauseStopsTimeAndTheNoWindBonusWaits()
 	{
 		Game.Playing();
 		Game.Run("pause", "key D", "wait 12");
@@ -156,7 +156,7 @@ public class PageTests
 	}
 
 	[Fact]
-	public void J17_TheStartPageMenuOpensAndCloses()
+	public void TheStartPageMenuOpensAndCloses()
 	{
 		Game.Start("--prefs", Game.TempFile("fristtime=1\n"));
 		Game.Run("tap Menu");
