@@ -56,7 +56,7 @@ public class GameState_ : MonoBehaviour {
 	{
 		int a=PlayerPrefs.GetInt("TOPPOINT");
 		Debug.Log("TOP:"+a);
-		return PlayerPrefs.GetInt("TOPPOINT");
+		return a;
 	}
 	public static bool CheckToppoint()
 	{

@@ -13,8 +13,8 @@ public class ScreenSetup : MonoBehaviour {
 			float iop=1.5f;
 			float Screenratio=1.7777778f;
 			
-			float sx=(float)Screen.width;
-			float sy=(float)Screen.height;
+			float sx=Screen.width;
+			float sy=Screen.height;
 			float chk=sx/sy;
 			// The string match also catches ratios just under a threshold that round to it. Later
 			// checks overwrite earlier ones, so the widest match wins: 1920x1080 gives 1.78 and

@@ -71,7 +71,7 @@ public class _ui : MonoBehaviour {
 			{
 				// The integer overload excludes the upper bound, so a random pick is item type 0,
 				// 1 or 2.
-				X=(int)UnityEngine.Random.Range(0,3);
+				X=UnityEngine.Random.Range(0,3);
 			}
 			
 			obcj.GetComponent<_item>().inti((ItemType)X);

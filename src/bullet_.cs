@@ -156,7 +156,7 @@ public class bullet_ : MonoBehaviour {
 		if(type=="ground")
 		{
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_hitGround);
-			GameObject obcj=Instantiate(GAMECONTROLLER_.GAME.Gen_.SphExp_prefabs,this.gameObject.transform.position, Quaternion.identity) as  GameObject;
+			Instantiate(GAMECONTROLLER_.GAME.Gen_.SphExp_prefabs,this.gameObject.transform.position, Quaternion.identity);
 			
 			// Super bullets report no ground hit. Enemy bullets report only when isCheck is set.
 			if(BulletBy_==BulletBy.Player&&SuperBullet==false)

@@ -129,7 +129,7 @@ public class textpro : MonoBehaviour {
 			
 			posme.y=PostionStart.y + speed_vertical;
 			
-			((Component)transform).transform.position=posme;
+			transform.position=posme;
 			
 			}else
 			{
