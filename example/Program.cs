@@ -368,7 +368,7 @@ public static class Program
 		state._CountShowRate = 2;
 		state._CountShowAds = 3;
 		state._isChangeRandomAsdEndPer = 30;
-		state._OnDeadshow = Ev(asd, "ShowAdmod", true);
+		state._OnDeadshow = Ev(asd, "ShowAdmob", true);
 		state._OnPlay = Ev(ui, "Play");
 		state._OnGetClickAdsOk = Ev(ui, "finishBonusAds");
 		pause.onExit = Ev(ui, "_pause");

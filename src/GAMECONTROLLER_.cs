@@ -52,7 +52,7 @@ public class GAMECONTROLLER_ : MonoBehaviour {
 	public void Play(){
 		OpenPage_.op.GamePlay.SetActive(true);
 		GamePlaying = true;
-		_AsdFuntion.ads.ShowAdmod(false);
+		_AsdFuntion.ads.ShowAdmob(false);
 		initfriendpost();
 		NextWaveTurn();
 		_Dogge(0,false);

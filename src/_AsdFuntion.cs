@@ -9,7 +9,7 @@ public class _AsdFuntion : MonoBehaviour {
 	void Start () {
 		ads = this;
 		}
-	public void ShowAdmod(bool isShow){
+	public void ShowAdmob(bool isShow){
 		Advertising.ShowAdmob(isShow);
 		}
 	public void ShowVideoAds(){
