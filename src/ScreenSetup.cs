@@ -6,7 +6,7 @@ public class ScreenSetup : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Only landscape is handled; portrait leaves the camera untouched.
-		scSzie _sc=scSzie._null;
+		scSize _sc=scSize._null;
 		if(_scType==scType.landscape){
 			float camsize=30f;
 			float hx=1.3333334f;
@@ -20,19 +20,19 @@ public class ScreenSetup : MonoBehaviour {
 			// checks overwrite earlier ones, so the widest match wins: 1920x1080 gives 1.78 and
 			// size 23. Ratios below 1.33 keep the widest view, size 30.
 			if(chk.ToString(".00")==hx.ToString(".00")){
-				_sc=scSzie.ipad;camsize=30f;
+				_sc=scSize.ipad;camsize=30f;
 			}if(chk>=hx){
-				_sc=scSzie.ipad;camsize=30f;
+				_sc=scSize.ipad;camsize=30f;
 			}
 			if(chk.ToString(".00")==iop.ToString(".00")){
-				_sc=scSzie.i4;camsize=27f;
+				_sc=scSize.i4;camsize=27f;
 			}if(chk>=iop){
-				_sc=scSzie.i4;camsize=27f;
+				_sc=scSize.i4;camsize=27f;
 			}
 			if(chk.ToString(".00")==Screenratio.ToString(".00")){
-				_sc=scSzie.i5;camsize=23f;
+				_sc=scSize.i5;camsize=23f;
 			}if(chk>=Screenratio){
-				_sc=scSzie.i5;camsize=23f;
+				_sc=scSize.i5;camsize=23f;
 			}
 			Cam.orthographicSize = camsize;
 			Debug.Log(chk.ToString()+"  : "+ _sc.ToString());
@@ -43,7 +43,7 @@ public enum scType {
 	landscape,
 	portrait
 	}
-public enum scSzie {
+public enum scSize {
 	_null,
 	ipad,
 	i4,

@@ -72,12 +72,12 @@ public class _enemy : MonoBehaviour {
 			
 					StartCoroutine(reCheckshot());
 				}else{
-					notmalShot(true);
+					normalShot(true);
 					}
 				}
 		IEnumerator _2Shot(bool check , float time){
 			yield return new WaitForSeconds(time);
-			notmalShot(check);
+			normalShot(check);
 			}
 		IEnumerator reCheckshot(){
 				yield return new WaitForSeconds(2F);
@@ -87,7 +87,7 @@ public class _enemy : MonoBehaviour {
 					GAMECONTROLLER_.GAME.CheckTurn(eEventType.Enemy_hitGround);
 					}
 			}
-		void notmalShot(bool ischeck){
+		void normalShot(bool ischeck){
 			_anim.Stop();
 			_anim.Play("atkEnemy");
 			 

@@ -39,9 +39,9 @@ public class _ui : MonoBehaviour {
 	public void keepBottle()
 	{
 		
-		if(Raycast2D_MonitorClick_._ObjRaycasyHit!=null)
+		if(Raycast2D_MonitorClick_._ObjRaycastHit!=null)
 		{
-			GameObject.Destroy(Raycast2D_MonitorClick_._ObjRaycasyHit);
+			GameObject.Destroy(Raycast2D_MonitorClick_._ObjRaycastHit);
 			
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_click);
 		}
@@ -62,11 +62,11 @@ public class _ui : MonoBehaviour {
 	
 	public void itemGen(int X)
 	{
-		  	GameObject obcj=Instantiate(prefabs_Item,Vector3.zero, Quaternion.identity) as  GameObject;
-			obcj.transform.parent=gameObject.transform;
+		  	GameObject item=Instantiate(prefabs_Item,Vector3.zero, Quaternion.identity) as  GameObject;
+			item.transform.parent=gameObject.transform;
 			
-			obcj.transform.localScale=Vector3.one;
-			obcj.transform.localPosition=Vector3.zero;
+			item.transform.localScale=Vector3.one;
+			item.transform.localPosition=Vector3.zero;
 			if(X==-1)
 			{
 				// The integer overload excludes the upper bound, so a random pick is item type 0,
@@ -74,7 +74,7 @@ public class _ui : MonoBehaviour {
 				X=UnityEngine.Random.Range(0,3);
 			}
 			
-			obcj.GetComponent<_item>().inti((ItemType)X);
+			item.GetComponent<_item>().inti((ItemType)X);
 	}
 	/// <summary>
 	/// Every slot item of the same type gets des() before the new item is parented in, so a type is

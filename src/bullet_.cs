@@ -80,19 +80,19 @@ public class bullet_ : MonoBehaviour {
 			
 			if(CC.getEnter().tag=="noke")
 			{
-			BoomDestory("noke");
+			BoomDestroy("noke");
 			}
 		
 			if(CC.getEnter().tag=="ground")
 			{
 			
-				BoomDestory("ground");
+				BoomDestroy("ground");
 
 			}
 			if(CC.getEnter().tag=="enemy")
 			{
 			BoomEnemy(CC.getEnter().gameObject);
-				BoomDestory("enemy");
+				BoomDestroy("enemy");
 			}
 			
 			
@@ -105,22 +105,22 @@ public class bullet_ : MonoBehaviour {
 			
 			if(CC.getEnter().tag=="noke")
 			{
-			BoomDestory("noke");
+			BoomDestroy("noke");
 			}
 			
 			if(CC.getEnter().tag=="ground")
 			{
-				BoomDestory("ground");
+				BoomDestroy("ground");
 
 			}
 			if(CC.getEnter().tag=="Player")
 			{
 				
-				// If HitPlayer returns false, BoomDestory is skipped and the bullet stays active.
+				// If HitPlayer returns false, BoomDestroy is skipped and the bullet stays active.
 				if(BoomPlayer(CC.getEnter().gameObject) )
 				{
 					
-				BoomDestory("Player");
+				BoomDestroy("Player");
 				}
 			}
 			
@@ -150,7 +150,7 @@ public class bullet_ : MonoBehaviour {
 		return ret;
 	}
 	
-	void BoomDestory(string type)
+	void BoomDestroy(string type)
 	{
 		
 		if(type=="ground")
@@ -174,12 +174,12 @@ public class bullet_ : MonoBehaviour {
 		if(type=="enemy"||type=="Player")
 		{
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_hitShip);
-			GameObject obcj=Instantiate(GAMECONTROLLER_.GAME.Gen_.boomExp_prefabs,this.gameObject.transform.position, Quaternion.identity) as  GameObject;
+			GameObject boom=Instantiate(GAMECONTROLLER_.GAME.Gen_.boomExp_prefabs,this.gameObject.transform.position, Quaternion.identity) as  GameObject;
 			
 			
 			// The explosion lives exactly as long as its 0.5 s scale-in.
-			Destroy(obcj, 0.5f);
-			iTween.ScaleFrom(obcj, Vector3.zero, 0.5f);
+			Destroy(boom, 0.5f);
+			iTween.ScaleFrom(boom, Vector3.zero, 0.5f);
 			
 			if(BulletBy_==BulletBy.Player)
 			{
@@ -219,11 +219,11 @@ public class bullet_ : MonoBehaviour {
 			Destroy(this.gameObject,0.1f);
 			
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_hitShip);
-			GameObject obcj=Instantiate(GAMECONTROLLER_.GAME.Gen_.boomExp_prefabs,this.gameObject.transform.position, Quaternion.identity) as  GameObject;
+			GameObject boom=Instantiate(GAMECONTROLLER_.GAME.Gen_.boomExp_prefabs,this.gameObject.transform.position, Quaternion.identity) as  GameObject;
 			
 			
-			Destroy(obcj, 0.5f);
-			iTween.ScaleFrom(obcj, Vector3.zero, 0.5f);
+			Destroy(boom, 0.5f);
+			iTween.ScaleFrom(boom, Vector3.zero, 0.5f);
 			if(BulletBy_==BulletBy.Player&&SuperBullet==false)
 			{
 				
