@@ -54,23 +54,23 @@ public class GameState_ : MonoBehaviour {
 	}
 	public static int getToppoint()
 	{
-		int a=PlayerPrefs.GetInt("TOPPOINT");
-		Debug.Log("TOP:"+a);
-		return a;
+		int topPoint=PlayerPrefs.GetInt("TOPPOINT");
+		Debug.Log("TOP:"+topPoint);
+		return topPoint;
 	}
 	public static bool CheckToppoint()
 	{
 		Debug.Log("pointnow:"+Point);
-		bool a=false;
+		bool isNewTop=false;
 		int TopPoint=PlayerPrefs.GetInt("TOPPOINT");
 		Debug.Log("TOP:"+TopPoint);
 		// Only a strictly higher score is saved. A tie returns false.
 		if(Point>TopPoint){
 			TopPoint=Point;
 			PlayerPrefs.SetInt("TOPPOINT",TopPoint);
-			a=true;
+			isNewTop=true;
 		}
-		return a;
+		return isNewTop;
 	}
 	public static int DeadCount;
 	public static int PlayCount;

@@ -9,33 +9,33 @@ public class ScreenSetup : MonoBehaviour {
 		scSize _sc=scSize._null;
 		if(_scType==scType.landscape){
 			float camsize=30f;
-			float hx=1.3333334f;
-			float iop=1.5f;
-			float Screenratio=1.7777778f;
+			float ratio_ipad=1.3333334f;
+			float ratio_i4=1.5f;
+			float ratio_i5=1.7777778f;
 			
 			float sx=Screen.width;
 			float sy=Screen.height;
-			float chk=sx/sy;
+			float ratio=sx/sy;
 			// The string match also catches ratios just under a threshold that round to it. Later
 			// checks overwrite earlier ones, so the widest match wins: 1920x1080 gives 1.78 and
 			// size 23. Ratios below 1.33 keep the widest view, size 30.
-			if(chk.ToString(".00")==hx.ToString(".00")){
+			if(ratio.ToString(".00")==ratio_ipad.ToString(".00")){
 				_sc=scSize.ipad;camsize=30f;
-			}if(chk>=hx){
+			}if(ratio>=ratio_ipad){
 				_sc=scSize.ipad;camsize=30f;
 			}
-			if(chk.ToString(".00")==iop.ToString(".00")){
+			if(ratio.ToString(".00")==ratio_i4.ToString(".00")){
 				_sc=scSize.i4;camsize=27f;
-			}if(chk>=iop){
+			}if(ratio>=ratio_i4){
 				_sc=scSize.i4;camsize=27f;
 			}
-			if(chk.ToString(".00")==Screenratio.ToString(".00")){
+			if(ratio.ToString(".00")==ratio_i5.ToString(".00")){
 				_sc=scSize.i5;camsize=23f;
-			}if(chk>=Screenratio){
+			}if(ratio>=ratio_i5){
 				_sc=scSize.i5;camsize=23f;
 			}
 			Cam.orthographicSize = camsize;
-			Debug.Log(chk.ToString()+"  : "+ _sc.ToString());
+			Debug.Log(ratio.ToString()+"  : "+ _sc.ToString());
 		}
 	}
 }

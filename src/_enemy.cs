@@ -92,9 +92,9 @@ public class _enemy : MonoBehaviour {
 			_anim.Play("atkEnemy");
 			 
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_atk);
-			GameObject a = Instantiate(GAMECONTROLLER_.GAME.Gen_.bullet_prefabs, targetshooting.position , transform.rotation)as GameObject;
-			a.GetComponent<bullet_>().BulletBy_ = BulletBy.Enemy;
-			a.GetComponent<bullet_>().isCheck = ischeck;
+			GameObject bullet = Instantiate(GAMECONTROLLER_.GAME.Gen_.bullet_prefabs, targetshooting.position , transform.rotation)as GameObject;
+			bullet.GetComponent<bullet_>().BulletBy_ = BulletBy.Enemy;
+			bullet.GetComponent<bullet_>().isCheck = ischeck;
 			float range = 0;
 			// The integer overload returns 0, 1 or 2, choosing one of the three ship lanes at
 			// random.
@@ -105,13 +105,13 @@ public class _enemy : MonoBehaviour {
 			Vector3 newpost = Vector3.zero;
 			newpost.y-=1.5f;
 			newpost.x = range;
-			a.GetComponent<mover>().deltra_rang = 0 ;
-			a.GetComponent<mover>().myVector_ = newpost;
+			bullet.GetComponent<mover>().deltra_rang = 0 ;
+			bullet.GetComponent<mover>().myVector_ = newpost;
 			// The arc radius is negated so the enemy shot curves the opposite way to the player's
 			// shot.
-			a.GetComponent<mover>().radius = a.GetComponent<mover>().radius*-1;
-			a.GetComponent<mover>().Start_now();
-			Destroy (a,2);
+			bullet.GetComponent<mover>().radius = bullet.GetComponent<mover>().radius*-1;
+			bullet.GetComponent<mover>().Start_now();
+			Destroy (bullet,2);
 			}
 		void Update(){
 			if(dead){

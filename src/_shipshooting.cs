@@ -119,20 +119,20 @@ public class _shipshooting : MonoBehaviour {
 			_anim.Stop();
 			_anim.Play("atk");
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_atk);
-			GameObject a = Instantiate(GAMECONTROLLER_.GAME.Gen_.bullet_prefabs, _shootingPoint.position , transform.rotation)as GameObject;
+			GameObject bullet = Instantiate(GAMECONTROLLER_.GAME.Gen_.bullet_prefabs, _shootingPoint.position , transform.rotation)as GameObject;
 			Vector3 setpos = _target.position;
 			 
 			setpos.x = Power;
 			_target.position = setpos;
-			a.GetComponent<bullet_>().BulletBy_ = BulletBy.Player;
-			a.GetComponent<bullet_>().SuperBullet = false;
-			a.GetComponent<mover>().deltra_rang = Wind ;
-			a.GetComponent<mover>().myVector_ = _target.position ;
-			a.GetComponent<mover>().Start_now();
+			bullet.GetComponent<bullet_>().BulletBy_ = BulletBy.Player;
+			bullet.GetComponent<bullet_>().SuperBullet = false;
+			bullet.GetComponent<mover>().deltra_rang = Wind ;
+			bullet.GetComponent<mover>().myVector_ = _target.position ;
+			bullet.GetComponent<mover>().Start_now();
 			// A NaN flight time means no trajectory reaches the target, so the bullet is treated
 			// at once as a miss.
-			if(float.IsNaN(a.GetComponent<mover>().time_foc)){
-				a.GetComponent<bullet_>().out_();
+			if(float.IsNaN(bullet.GetComponent<mover>().time_foc)){
+				bullet.GetComponent<bullet_>().out_();
 				}
 			 
 			}
@@ -163,14 +163,14 @@ public class _shipshooting : MonoBehaviour {
 				_anim.Stop();
 				_anim.Play("atk");
 				Sound_.sound.Play(Sound_.sound._list._sound_Sfx_atk);
-				GameObject bullets = Instantiate(GAMECONTROLLER_.GAME.Gen_.bullet_prefabs, _shootingPoint.position , transform.rotation)as GameObject;
+				GameObject bullet = Instantiate(GAMECONTROLLER_.GAME.Gen_.bullet_prefabs, _shootingPoint.position , transform.rotation)as GameObject;
 				Vector3 newpost = _target.position;
 				newpost.x = Power - Random.Range (-10f ,10f );
 				_target.position = newpost;
-				bullets.GetComponent<bullet_>().BulletBy_ = BulletBy.Player;
-				bullets.GetComponent<bullet_>().SuperBullet = true;
-				bullets.GetComponent<mover>().deltra_rang = Wind ;
-				bullets.GetComponent<mover>().myVector_ = _target.position  ;
-				bullets.GetComponent<mover>().Start_now();
+				bullet.GetComponent<bullet_>().BulletBy_ = BulletBy.Player;
+				bullet.GetComponent<bullet_>().SuperBullet = true;
+				bullet.GetComponent<mover>().deltra_rang = Wind ;
+				bullet.GetComponent<mover>().myVector_ = _target.position  ;
+				bullet.GetComponent<mover>().Start_now();
 				}
 		}

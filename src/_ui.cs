@@ -30,7 +30,7 @@ public class _ui : MonoBehaviour {
 	public Transform doggebar_;
 	public static float speedbartemp=0;
 	public float speed;
-	bool FLAG=false;
+	bool rising=false;
 	private float timemax=70;
 	
 	private float time=0;
@@ -82,14 +82,14 @@ public class _ui : MonoBehaviour {
 	/// </summary>
 	public void keeptoSlot(GameObject obj)
 	{
-		_item ob=obj.GetComponent<_item>();
+		_item newItem=obj.GetComponent<_item>();
 		int len=_uiGrid.gameObject.transform.childCount;
 		for(int i=0;i<len;i++)
 		{
-			_item ob1=_uiGrid.gameObject.transform.GetChild(i).gameObject.GetComponent<_item>();
-			if(ob._ItemType==ob1._ItemType)
+			_item slotItem=_uiGrid.gameObject.transform.GetChild(i).gameObject.GetComponent<_item>();
+			if(newItem._ItemType==slotItem._ItemType)
 			{
-				ob1.des();
+				slotItem.des();
 			}
 		}
 		
@@ -138,9 +138,9 @@ public class _ui : MonoBehaviour {
 		if(atking)
 		{
 			
-		// Power ping-pongs between 0 and timemax (70), rising while FLAG is set. For example,
+		// Power ping-pongs between 0 and timemax (70), going up while rising is set. For example,
 		// speed 35 gives 2 s per sweep.
-		if(FLAG)
+		if(rising)
 		{
 			if(time<timemax)
 			{
@@ -150,7 +150,7 @@ public class _ui : MonoBehaviour {
 			{
 				// Clamps at the ends, so one frame's overshoot never reaches _ship.Power.
 				time=timemax;
-				FLAG=false;
+				rising=false;
 			}
 			
 		}
@@ -163,7 +163,7 @@ public class _ui : MonoBehaviour {
 			else
 			{
 				time=0;
-				FLAG=true;
+				rising=true;
 			}
 			
 			
@@ -178,9 +178,9 @@ public class _ui : MonoBehaviour {
 			
 		if(_ship.isXmark)
 		{
-			Vector3 ship_height=_ship._target.position;
-			ship_height.x=_ship.Power;
-			_ship._target.position=ship_height;
+			Vector3 targetpost=_ship._target.position;
+			targetpost.x=_ship.Power;
+			_ship._target.position=targetpost;
 		}
 			
 		}
@@ -233,9 +233,9 @@ public class _ui : MonoBehaviour {
 	{
 		// Each press starts from zero power and resets the target x to match.
 		time=0;
-		Vector3 ship_height=_ship._target.position;
-			ship_height.x=0;
-		_ship._target.position=ship_height;
+		Vector3 targetpost=_ship._target.position;
+			targetpost.x=0;
+		_ship._target.position=targetpost;
 		
 		atking=true;
 		
@@ -252,9 +252,9 @@ public class _ui : MonoBehaviour {
 		_ship.shooting();
 		GAMECONTROLLER_.GAME.hideBtm(TurnType.ShootingType);
 		
-		// With FLAG false and time 0, the first frame of the next press only flips the direction
+		// With rising false and time 0, the first frame of the next press only flips the direction
 		// to rising.
-		FLAG=false;
+		rising=false;
 		time=0;
 		
 		_uiBtmimageShoot.mainTexture=_imageTextureShoot[0];

@@ -21,8 +21,8 @@ public class textpro : MonoBehaviour {
 	
 	
 	
-	private float speed_horizontal;
-	private float speed_vertical;
+	private float move_horizontal;
+	private float move_vertical;
 	
 	
 	 float Sx;
@@ -98,14 +98,14 @@ public class textpro : MonoBehaviour {
 		{
 			// countLine points are spaced evenly in x. It must be at least 2, and the LineRenderer
 			// needs at least countLine positions.
-			float x_possit=i * Sx / (countLine - 1);
-			float time_cout= x_possit / (u * Mathf.Cos(Ang * Mathf.PI / 180));
+			float x_pos=i * Sx / (countLine - 1);
+			float time_cout= x_pos / (u * Mathf.Cos(Ang * Mathf.PI / 180));
 
-			float y_possit=u * Mathf.Sin(Ang * Mathf.PI / 180) * time_cout
+			float y_pos=u * Mathf.Sin(Ang * Mathf.PI / 180) * time_cout
 				+0.5f*g * Mathf.Pow(time_cout, 2);
 			
-			Vector3 set = new Vector3 ( PostionStart.x + x_possit,
-				                                  PostionStart.y + y_possit,0) ;
+			Vector3 set = new Vector3 ( PostionStart.x + x_pos,
+				                                  PostionStart.y + y_pos,0) ;
 			gameObject.GetComponent<LineRenderer>().SetPosition( i, set);
 			
 		}
@@ -120,20 +120,20 @@ public class textpro : MonoBehaviour {
 			// Follows the same arc until time_foc, then physics takes over.
 			if(time_<=time_foc)
 			{
-		speed_horizontal=u*Mathf.Cos(Ang * Mathf.PI / 180)*time_;
+		move_horizontal=u*Mathf.Cos(Ang * Mathf.PI / 180)*time_;
 			
 			posme=gameObject.transform.position;
 			
-			posme.x=PostionStart.x + speed_horizontal;
-		speed_vertical=u*Mathf.Sin(Ang * Mathf.PI / 180)*time_ + 0.5f*g*Mathf.Pow(time_,2);
+			posme.x=PostionStart.x + move_horizontal;
+		move_vertical=u*Mathf.Sin(Ang * Mathf.PI / 180)*time_ + 0.5f*g*Mathf.Pow(time_,2);
 			
-			posme.y=PostionStart.y + speed_vertical;
+			posme.y=PostionStart.y + move_vertical;
 			
 			transform.position=posme;
 			
 			}else
 			{
-				ELSE_TIME();
+				EndFlight();
 			
 			}
 		}
@@ -153,7 +153,7 @@ public class textpro : MonoBehaviour {
 		
 	}
 	
-	private void ELSE_TIME()
+	private void EndFlight()
 	{
 		start=false;
 		if(gameObject.rigidbody2D!=null)
