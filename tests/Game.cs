@@ -59,7 +59,7 @@ static class Game
 	public static void Shoot(float landing)
 	{
 		G.Ship_.Wind = 0;
-		Run("press Shoot", "wait " + (landing / 35).ToString(CultureInfo.InvariantCulture), "release Shoot");
+		Run("press Shoot", "wait " + (landing / G.UI_.speed).ToString(CultureInfo.InvariantCulture), "release Shoot");
 	}
 
 	public static void HitEnemy()
